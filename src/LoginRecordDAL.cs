@@ -98,7 +98,7 @@ namespace Solredex.CC.LoginService
           {
               sql += " where " + strWhere;
           }
-          sql += "order by ID desc";
+          sql += " order by ID desc";
           List<Solredex.CC.MainModel.AccountInfoModel> list = new List<Solredex.CC.MainModel.AccountInfoModel>();
           using (IDataReader dataReader = m_SqlProvider.ExecuteReader(sql))
           {
