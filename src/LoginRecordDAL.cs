@@ -50,7 +50,7 @@ namespace Solredex.CC.LoginService
             accountParam.Value = Convert.ToString(model.UserIdentity);
             SQLiteParameter param = new SQLiteParameter("@data", DbType.Binary);
             param.Value = Software.Runtime.Serialization.Binary.Serialize(model);
-            object obj = m_SqlProvider.ExecuteNonQuery(strSql, new SQLiteParameter[] { accountParam, param });
+            object obj = m_SqlProvider.ExecuteScalar(strSql + ";select last_insert_rowid()", new SQLiteParameter[] { accountParam, param });
             if (!int.TryParse(obj.ToString(), out newID))
             {
                 return 0;

@@ -30,6 +30,20 @@ namespace Solredex.CC.SQLite
         }
 
         /// <summary>
+        /// 执行SQL语句,返回首行首列
+        /// </summary>
+        public object ExecuteScalar(string sql, params SQLiteParameter[] parameters)
+        {
+            using (SQLiteConnection connection = new SQLiteConnection(m_ConnectionString))
+            using (SQLiteCommand command = new SQLiteCommand(sql, connection))
+            {
+                command.Parameters.AddRange(parameters);
+                connection.Open();
+                return command.ExecuteScalar();
+            }
+        }
+
+        /// <summary>
         /// 执行查询语句,读取器关闭时一并关闭连接
         /// </summary>
         public IDataReader ExecuteReader(string sql, params SQLiteParameter[] parameters)

@@ -17,9 +17,10 @@ namespace Solredex.CC.LoginService.Tests
         {
             LoginRecordDAL dal = new LoginRecordDAL(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db"));
             dal.CreateTable();
+            int id = 0;
             foreach (string account in accounts)
             {
-                Assert.Equal(1, dal.Add(new AccountInfoModel { UserIdentity = account }));
+                Assert.Equal(++id, dal.Add(new AccountInfoModel { UserIdentity = account }));
             }
             return dal;
         }
