@@ -92,7 +92,6 @@ namespace Solredex.CC.LoginService
       /// </summary>
       public List<Solredex.CC.MainModel.AccountInfoModel> GetListArray(string strWhere)
       {
-          Solredex.CC.MainModel.AccountInfoModel model = new Solredex.CC.MainModel.AccountInfoModel();
           string sql = " select ID,Account,Record  FROM  LoginRecord ";
           if (strWhere.Trim() != "")
           {
